@@ -22,8 +22,6 @@ public class TexAnimHandlerTests {
 
 	static bool Shown (string parent, string child) => GameObject.Find (parent).transform.Find (child).gameObject.activeSelf;
 
-	static bool LockShown => GameObject.Find ("Buble").transform.Find ("Lock").gameObject.activeSelf;
-
 	static string Triggers (string name) => string.Join (",", GameObject.Find (name).GetComponent<Animator> ().Triggers);
 
 	static bool Left => Shown ("TextName", "Select") && !Shown ("TextName", "Change") && GameObject.Find ("Main Menu").GetComponent<Button> ().enabled;
@@ -44,10 +42,10 @@ public class TexAnimHandlerTests {
 		PlayerPrefs.SetInt ("CharacterSelect", 3);
 		Scenes.SkinSelection ();
 		PlayerLoop.Run (Frame);
-		Assert.Equal (("需要100钻", "特技：额外生命", true, "购买"), (Label ("Bubble Text"), Label ("PowerUpTxt"), LockShown, ButtonLabel));
+		Assert.Equal (("需要100钻", "特技：额外生命", true, "购买"), (Label ("Bubble Text"), Label ("PowerUpTxt"), Shown ("Buble", "Lock"), ButtonLabel));
 		PlayerPrefs.SetInt ("Skin3", 1);
 		PlayerLoop.Run (Frame);
-		Assert.Equal (("微笑方块", false, "确定"), (Label ("Bubble Text"), LockShown, ButtonLabel));
+		Assert.Equal (("微笑方块", false, "确定"), (Label ("Bubble Text"), Shown ("Buble", "Lock"), ButtonLabel));
 	}
 
 	[Fact]
@@ -100,7 +98,7 @@ public class TexAnimHandlerTests {
 		PlayerLoop.Run (Frame);
 		Assert.Equal ((199, 0), (PlayerPrefs.GetInt ("Diamonds"), PlayerPrefs.GetInt ("Skin5")));
 		Assert.Equal (("", "", "Scale"), (Triggers ("Main Camera"), Triggers ("Cube Panel"), Triggers ("Buble")));
-		Assert.Equal (("需要200钻石", true, "购买"), (Label ("Bubble Text"), LockShown, ButtonLabel));
+		Assert.Equal (("需要200钻石", true, "购买"), (Label ("Bubble Text"), Shown ("Buble", "Lock"), ButtonLabel));
 		Assert.False (Shown ("TextName", "Select") || GameObject.Find ("Main Menu").GetComponent<Button> ().enabled);
 	}
 
@@ -116,7 +114,7 @@ public class TexAnimHandlerTests {
 		PlayerPrefs.SetInt ("CharacterSelect", 0);
 		var cube = Scenes.SkinSelection ();
 		PlayerLoop.Run (Frame);
-		Assert.Equal (("方块先生", false, "确定"), (Label ("Bubble Text"), LockShown, ButtonLabel));
+		Assert.Equal (("方块先生", false, "确定"), (Label ("Bubble Text"), Shown ("Buble", "Lock"), ButtonLabel));
 		cube.SelectSkin ();
 		Assert.Equal ((500, "SkinsOff"), (PlayerPrefs.GetInt ("Diamonds"), Triggers ("Main Camera")));
 		Assert.True (Left);
