@@ -451,7 +451,7 @@ void Awake () {
 
 		TextureAnim [6] = true;
 			// Browsing alone saves the index, even for a character not yet owned, so the next
-			// scene start (line 557) opens on the last character viewed.
+			// scene start opens on the last character viewed.
 			PlayerPrefs.SetInt ("CharacterSelect", 6);
 		TextureAnim [5] = false;
 		
