@@ -761,7 +761,7 @@ void Awake () {
 
 				// The trailing pause holds the last frame before the cycle repeats; without it the
 				// loop goes straight into the 0.6 s wait on the last frame anyway, so the hold
-				// would become 1.1 s shorter.
+				// would become 0.5 s shorter.
 				yield return new WaitForSeconds (0.5f);
 
 
