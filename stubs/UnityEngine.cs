@@ -1,6 +1,6 @@
 // A stand-in for the Unity engine, not Unity itself: it holds only the members that the game's
 // scripts and the example call, under Unity's own names, and does their work plainly. Nothing is
-// drawn. PlayerLoop, the frame loop, is its own: Unity has no name for it.
+// drawn. PlayerLoop, the frame loop that the engine would run, is the stand-in's own.
 using System;
 using System.Collections;
 using System.Collections.Generic;
